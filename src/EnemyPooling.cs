@@ -42,8 +42,6 @@ public class EnemyPooling : MonoBehaviour {
         // Difficulty is set by how far the current speed has moved from the starting speed.
         float myspeedfactor = Mathf.Abs(MoreMountains.InfiniteRunnerEngine.LevelManager.Instance.CurrentSpeed - MoreMountains.InfiniteRunnerEngine.LevelManager.Instance.InitialSpeed);
 
-        // Speed differences between 10 and 15 match none of the tiers, so no enemy is spawned and
-        // the previous enemy stays selected for the alert check.
         if (myspeedfactor >= 0f && myspeedfactor <= 10f)
             {
                  // Each pool needs at least two differently named entries, or the loop below never
@@ -72,7 +70,7 @@ public class EnemyPooling : MonoBehaviour {
 
 
             }
-            else if (myspeedfactor > 15f && myspeedfactor <= 25f)
+            else if (myspeedfactor > 10f && myspeedfactor <= 25f)
             {
                 i = Random.Range(0, MedEnemyPool.Length);
             //Prevent spawn of duplicate object.

@@ -33,6 +33,8 @@ public class GameLogicController : MonoBehaviour {
     PlayableCharacter playablecharacter;
     public Text TotalCoinsText;
     public bool IsMagnetPowerActive;
+    public float MagnetRange = 8f;
+    public float MagnetPullSpeed = 30f;
     bool IsCoinMultiplying;
 
     public static int Coin;
@@ -268,7 +270,20 @@ public class GameLogicController : MonoBehaviour {
 		{
 			 player = GameObject.FindGameObjectWithTag("Player");
 		}
-		
+
+		// While the magnet runs, uncollected coins within reach move toward the character until
+		// they touch it.
+		if(IsMagnetPowerActive && PlayableCharacter.pcinstance != null)
+		{
+			Vector3 target = PlayableCharacter.pcinstance.transform.position;
+			foreach(GameObject coin in GameObject.FindGameObjectsWithTag("Coin"))
+			{
+				if(coin.name == "Coin" && Vector3.Distance(coin.transform.position, target) <= MagnetRange)
+				{
+					coin.transform.position = Vector3.MoveTowards(coin.transform.position, target, MagnetPullSpeed * Time.deltaTime);
+				}
+			}
+		}
 		
 	}
 
@@ -398,7 +413,7 @@ public class GameLogicController : MonoBehaviour {
     /// </summary>
     IEnumerator PowerEffectTimer(float poweruptime)
     {
-        int switchResults = PlayableCharacter.pcinstance.GetComponent<SwitchPowerUpGraphics>().checkpowerupgraphics();
+        PlayableCharacter.pcinstance.GetComponent<SwitchPowerUpGraphics>().checkpowerupgraphics();
 
         PlayableCharacter.pcinstance.GetComponentInChildren<SwitchColliders>().UpdateAnimator();
 
@@ -411,7 +426,7 @@ public class GameLogicController : MonoBehaviour {
 
     IEnumerator MainPowerEffectTimer(float mainpoweruptime)
     {
-        int switchmainpowerResults = PlayableCharacter.pcinstance.GetComponent<SwitchPowerUpGraphics>().checkmainpowerupgraphics();
+        PlayableCharacter.pcinstance.GetComponent<SwitchPowerUpGraphics>().checkmainpowerupgraphics();
 
         PlayableCharacter.pcinstance.GetComponentInChildren<SwitchColliders>().UpdateAnimator();
 

@@ -180,10 +180,9 @@ public class GameStats : MonoBehaviour
 				Run10000 = true;
 			}
 		}
-		// The key here is "100000Coins", which differs from the field name.
-		if(PlayerPrefs.HasKey("100000Coins"))
+		if(PlayerPrefs.HasKey("Collect100000Coins"))
 		{
-			if(PlayerPrefs.GetInt("100000Coins") == 1)
+			if(PlayerPrefs.GetInt("Collect100000Coins") == 1)
 			{
 				Collect100000Coins = true;
 			}

@@ -102,8 +102,8 @@ namespace MoreMountains.InfiniteRunnerEngine
 			int finalpoints = Mathf.RoundToInt(GameManager.Instance.Points);
 			ScoreText.text = finalpoints.ToString();
 
-			// totalpoints is not reloaded here, so the saved sum starts from the in-memory value.
-			totalpoints += finalpoints;
+			// The saved total is loaded first, since this manager is built anew with every run.
+			totalpoints = PlayerPrefs.GetInt ("totalpoints") + finalpoints;
 			PlayerPrefs.SetInt ("totalpoints", totalpoints);
 
 			// The high score must be saved before it is read back for display.
@@ -118,6 +118,17 @@ namespace MoreMountains.InfiniteRunnerEngine
 			PlayerPrefs.SetInt ("finaltotalcoins", totalcoinscollected);
 			GameLogicController.finaltotalcoins = totalcoinscollected;
 			TotalCoinsText.text = PlayerPrefs.GetInt ("finaltotalcoins").ToString();
+
+			// This run becomes session 1; older sessions move down one place and the eleventh is
+			// dropped.
+			for (int session = 10; session > 1; session--) {
+				PlayerPrefs.SetInt ("TotalCoin" + session, PlayerPrefs.GetInt ("TotalCoin" + (session - 1)));
+				PlayerPrefs.SetInt ("TotalDistance" + session, PlayerPrefs.GetInt ("TotalDistance" + (session - 1)));
+				PlayerPrefs.SetInt ("TotalTime" + session, PlayerPrefs.GetInt ("TotalTime" + (session - 1)));
+			}
+			PlayerPrefs.SetInt ("TotalCoin1", GameLogicController.Coin);
+			PlayerPrefs.SetInt ("TotalDistance1", (int)LevelManager.Instance.DistanceTraveled);
+			PlayerPrefs.SetInt ("TotalTime1", (int)Time.timeSinceLevelLoad);
 
 			// Writes to disk before the network call, so the totals persist even if the post
 			// fails.
