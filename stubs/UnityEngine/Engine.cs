@@ -101,9 +101,13 @@ namespace UnityEngine
             catch (TargetInvocationException e) { LogException(e.InnerException, b, name); }
         }
 
+        static readonly HashSet<string> loggedExceptions = new HashSet<string>();
+
+        /// <summary>Printed once for each place and message, so a fault repeated every frame stays readable.</summary>
         internal static void LogException(Exception e, MonoBehaviour b, string where)
         {
-            Console.Error.WriteLine(e.GetType().Name + " in " + b.GetType().Name + "." + where + ": " + e.Message);
+            string text = e.GetType().Name + " in " + b.GetType().Name + "." + where + ": " + e.Message;
+            if (loggedExceptions.Add(text)) Console.Error.WriteLine(text);
         }
 
         // ---------------------------------------------------------------- activation
