@@ -202,8 +202,8 @@ public static class Scenes
         // The road: two pieces of 40 that loop.
         for (int i = 0; i < 2; i++)
         {
-            GameObject road = Obj("Road" + (i + 1), null, i * 40f, -4f, "Ground");
-            Box(road, 40f, 2f, false);
+            GameObject road = Obj("Road" + (i + 1), null, i * 40f, 0f, "Ground");
+            Box(road, 40f, 2f, false).offset = new Vector2(0f, -4f);
             road.AddComponent<CreateRoad>();
             road.AddComponent<MoveForward>();
         }
@@ -338,7 +338,13 @@ public static class Scenes
         {
             GameObject row = Pooled("CoinArc" + (i + 1), null, "Collectables", 0f, 6f, 1f).AsPrefab();
             row.GetComponent<MoveForward>().enabled = true;
-            Coins(row.transform, 4, i == 0 ? -1f : 1f);
+            Coins(row.transform, 4, i == 0 ? -2f : 0.5f);
+            // These coins are copies of their own: the collected clip removes them.
+            foreach (Animator coin in row.GetComponentsInChildren<Animator>())
+            {
+                coin.gameObject.AddComponent<destroycoin>();
+                coin.SetEvents("CoinCollected01", "DestroyCoin");
+            }
             random.Obstacles[i] = new Spawn { spawnObject = row };
         }
 

@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<MonoBehaviour> pendingStarts = new List<MonoBehaviour>();
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
-        static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
         internal static bool building;
         internal static string pendingScene;
         internal static string activeScene = "";
@@ -50,11 +50,11 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
             RunPendingStarts();
-            foreach (MonoBehaviour b in behaviours.ToArray()) if (b.started && IsLive(b)) Call(b, "Update");
+            Broadcast("Update");
             RunCoroutines(false);
             RunInvokes();
             Physics2D.Step(Time.deltaTime);
-            foreach (MonoBehaviour b in behaviours.ToArray()) if (b.started && IsLive(b)) Call(b, "LateUpdate");
+            Broadcast("LateUpdate");
             RunCoroutines(true);
             foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
             destroyQueue.Clear();
@@ -65,6 +65,12 @@ namespace UnityEngine
         public static void ApplicationPause(bool paused)
         {
             foreach (MonoBehaviour b in behaviours.ToArray()) if (IsLive(b)) Call(b, "OnApplicationPause", paused);
+        }
+
+        static void Broadcast(string message)
+        {
+            foreach (MonoBehaviour b in behaviours.ToArray())
+                if (b.started && FindMethod(b.GetType(), message, 0) != null && IsLive(b)) Call(b, message);
         }
 
         static bool IsLive(MonoBehaviour b)
@@ -81,14 +87,14 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- messages
 
-        static MethodInfo FindMethod(Type type, string name, int args)
+        internal static MethodInfo FindMethod(Type type, string name, int args)
         {
-            if (methodCache.TryGetValue((type, name + args), out MethodInfo cached)) return cached;
+            if (methodCache.TryGetValue((type, name, args), out MethodInfo cached)) return cached;
             MethodInfo found = null;
             for (Type t = type; t != null && found == null; t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (m.Name == name && m.GetParameters().Length == args) { found = m; break; }
-            methodCache[(type, name + args)] = found;
+            methodCache[(type, name, args)] = found;
             return found;
         }
 
@@ -295,16 +301,15 @@ namespace UnityEngine
             co.readyFrame = frameCount + 1;
             if (current is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
             else if (current is WaitForEndOfFrame) co.atEndOfFrame = true;
-            else if (current is Coroutine || current is WWW) co.waitingOn = current;
+            else if (current is Coroutine) co.waitingOn = current;
         }
 
         static bool Ready(Coroutine co, bool endOfFrame)
         {
             if (co.done || co.atEndOfFrame != endOfFrame) return false;
             if (endOfFrame) return true;
-            if (co.readyFrame > frameCount || Time.time < co.resumeAt) return false;
+            if (co.readyFrame > frameCount || !(Time.time >= co.resumeAt)) return false;
             if (co.waitingOn is Coroutine inner) return inner.done;
-            if (co.waitingOn is WWW www) return www.isDone;
             return true;
         }
 

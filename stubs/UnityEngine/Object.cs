@@ -147,7 +147,7 @@ namespace UnityEngine
 
         static void Collect<T>(GameObject go, List<T> found)
         {
-            if (!go.activeInHierarchy && !go.prefab) return;
+            if (!go.activeInHierarchy && !go.transform.root.gameObject.prefab) return;
             foreach (Component c in go.components) if (c is T t) found.Add(t);
             foreach (Transform child in go.transform.children) if (child.gameObject.active) Collect(child.gameObject, found);
         }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): plain 2D physics. Bodies fall under gravity and
 // rest on top of enabled solid colliders; colliders overlap as axis-aligned boxes (rotation and scale
 // are not applied), and a pair with a trigger sends OnTriggerEnter2D/OnTriggerExit2D to both objects.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,12 +16,6 @@ namespace UnityEngine
         internal Vector2 Center { get { return (Vector2)transform.position + offset; } }
         internal float Bottom { get { return Center.y - Extent.y / 2f; } }
         internal float Top { get { return Center.y + Extent.y / 2f; } }
-
-        internal bool Overlaps(Collider2D other)
-        {
-            Vector2 a = Center, b = other.Center;
-            return Mathf.Abs(a.x - b.x) * 2f < Extent.x + other.Extent.x && Mathf.Abs(a.y - b.y) * 2f < Extent.y + other.Extent.y;
-        }
 
         internal bool OverlapsHorizontally(Collider2D other)
         {
@@ -94,22 +89,55 @@ namespace UnityEngine
             }
         }
 
+        struct Box
+        {
+            public Collider2D collider;
+            public float left, right, bottom, top;
+        }
+
         static void Triggers()
         {
-            List<Collider2D> live = Engine.colliders.FindAll(c => c.Live);
+            // Bounds are taken once a step; only pairs in which some behaviour can hear the message are looked at.
+            List<Box> live = new List<Box>();
+            foreach (Collider2D c in Engine.colliders)
+            {
+                if (!c.Live) continue;
+                Vector2 center = c.Center, extent = c.Extent;
+                live.Add(new Box { collider = c, left = center.x - extent.x / 2f, right = center.x + extent.x / 2f, bottom = center.y - extent.y / 2f, top = center.y + extent.y / 2f });
+            }
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Count; i++)
-                for (int j = i + 1; j < live.Count; j++)
+            {
+                Box r = live[i];
+                if (!Listens(r.collider.gameObject)) continue;
+                for (int j = 0; j < live.Count; j++)
                 {
-                    Collider2D a = live[i], b = live[j];
-                    if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.Overlaps(b)) now.Add((a, b));
+                    Box o = live[j];
+                    if (i == j || !(r.collider.isTrigger || o.collider.isTrigger) || r.collider.gameObject == o.collider.gameObject) continue;
+                    if (r.left < o.right && o.left < r.right && r.bottom < o.top && o.bottom < r.top)
+                        now.Add(i < j ? (r.collider, o.collider) : (o.collider, r.collider));
                 }
+            }
             foreach ((Collider2D a, Collider2D b) in now)
                 if (!contacts.Contains((a, b))) { Send(a, b, "OnTriggerEnter2D"); Send(b, a, "OnTriggerEnter2D"); }
             foreach ((Collider2D a, Collider2D b) in contacts)
                 if (!now.Contains((a, b))) { Send(a, b, "OnTriggerExit2D"); Send(b, a, "OnTriggerExit2D"); }
             contacts.Clear();
             contacts.UnionWith(now);
+        }
+
+        static readonly Dictionary<Type, bool> listeners = new Dictionary<Type, bool>();
+
+        static bool Listens(GameObject go)
+        {
+            foreach (Component c in go.components)
+            {
+                Type t = c.GetType();
+                if (!listeners.TryGetValue(t, out bool listens))
+                    listeners[t] = listens = c is MonoBehaviour && (Engine.FindMethod(t, "OnTriggerEnter2D", 1) != null || Engine.FindMethod(t, "OnTriggerExit2D", 1) != null);
+                if (listens) return true;
+            }
+            return false;
         }
 
         static void Send(Collider2D to, Collider2D other, string message)

@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.NetworkInformation;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -176,25 +175,21 @@ namespace UnityEngine
         public static void UnloadUnusedAssets() { }
     }
 
-    /// <summary>A real HTTP GET; a coroutine that yields it waits until it is done.</summary>
+    /// <summary>A real HTTP GET, made when the object is created, so it is done at once (or after its timeout).</summary>
     public class WWW : IDisposable
     {
-        static readonly HttpClient client = new HttpClient();
-        readonly Task request;
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public byte[] bytes { get; private set; } = new byte[0];
         public string error { get; private set; }
+        public bool isDone { get { return true; } }
 
-        public WWW(string url) { request = Fetch(url); }
-
-        public bool isDone { get { return request.IsCompleted; } }
-
-        async Task Fetch(string url)
+        public WWW(string url)
         {
             try
             {
-                using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
+                using (HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult())
                 {
-                    bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
                     if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
