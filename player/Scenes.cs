@@ -76,12 +76,15 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>Coins in a row, each named and tagged "Coin", idle, with its own trigger.</summary>
+    /// <summary>
+    /// Coins in a row, each in a slot of its own (the pools put a reused coin back at its slot's
+    /// centre), named and tagged "Coin", idle, with its own trigger.
+    /// </summary>
     static void Coins(Transform parent, int count, float y, float startX = 0f)
     {
         for (int i = 0; i < count; i++)
         {
-            GameObject coin = Obj("Coin", parent, startX + i * 1.2f, y, "Coin");
+            GameObject coin = Obj("Coin", Obj("CoinSlot", parent, startX + i * 1.2f, y).transform, 0f, 0f, "Coin");
             Anim(coin, "CoinIdle01");
             coin.AddComponent<SpriteRenderer>();
             Box(coin, 0.6f, 0.6f);

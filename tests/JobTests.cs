@@ -214,6 +214,10 @@ public class JobTests
         Assert.True(PlayGamesPlatform.Instance.achievements.ContainsKey("ACHIEVEMENT_ID_06"));
         GameObject skateboard = Run.Find<ObjectPooling>("SpecialPowerUps_ObjectPool").spawnedobjects[0];
         Assert.True(Run.Until(() => skateboard.GetComponent<MoveForward>().enabled, 1f));
+
+        // The run's end adds this run's coins to what the purchase left, not to the bag's 1500.
+        LevelManager.Instance.KillCharacter(PlayableCharacter.pcinstance);
+        Assert.Equal(GameLogicController.Coin, PlayerPrefs.GetInt("finaltotalcoins"));
     }
 
     [Fact]
@@ -454,6 +458,6 @@ public class JobTests
         Assert.True(camera.position.y > low + 0.3f);
 
         Assert.True(Run.Until(() => GameObject.Find("Rain") != null || GameObject.Find("Snow") != null, 30f));
-        Assert.True(Run.Until(() => UnityEngine.Object.FindObjectsOfType<PoolObject>().Any(p => p.name.StartsWith("CoinArc") && p.transform.childCount < 4), 30f));
+        Assert.True(Run.Until(() => UnityEngine.Object.FindObjectsOfType<PoolObject>().Any(p => p.name.StartsWith("CoinArc") && p.GetComponentsInChildren<destroycoin>().Length < 4), 30f));
     }
 }
