@@ -77,7 +77,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        // A fixed first seed makes a run repeat exactly, so that a command script meets the same obstacles.
+        static System.Random generator = new System.Random(0);
 
         public static void InitState(int seed) { generator = new System.Random(seed); }
 

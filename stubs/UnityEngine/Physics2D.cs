@@ -57,7 +57,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Vector2 gravity = new Vector2(0f, -9.81f);
-        internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        internal static readonly List<(Collider2D, Collider2D)> contacts = new List<(Collider2D, Collider2D)>();
 
         internal static void Step(float dt)
         {
@@ -105,7 +105,9 @@ namespace UnityEngine
                 Vector2 center = c.Center, extent = c.Extent;
                 live.Add(new Box { collider = c, left = center.x - extent.x / 2f, right = center.x + extent.x / 2f, bottom = center.y - extent.y / 2f, top = center.y + extent.y / 2f });
             }
-            HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+            // Kept in a list as well, so that the messages go out in the same order on every run.
+            List<(Collider2D, Collider2D)> now = new List<(Collider2D, Collider2D)>();
+            HashSet<(Collider2D, Collider2D)> found = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Count; i++)
             {
                 Box r = live[i];
@@ -115,15 +117,19 @@ namespace UnityEngine
                     Box o = live[j];
                     if (i == j || !(r.collider.isTrigger || o.collider.isTrigger) || r.collider.gameObject == o.collider.gameObject) continue;
                     if (r.left < o.right && o.left < r.right && r.bottom < o.top && o.bottom < r.top)
-                        now.Add(i < j ? (r.collider, o.collider) : (o.collider, r.collider));
+                    {
+                        (Collider2D, Collider2D) pair = i < j ? (r.collider, o.collider) : (o.collider, r.collider);
+                        if (found.Add(pair)) now.Add(pair);
+                    }
                 }
             }
+            HashSet<(Collider2D, Collider2D)> before = new HashSet<(Collider2D, Collider2D)>(contacts);
             foreach ((Collider2D a, Collider2D b) in now)
-                if (!contacts.Contains((a, b))) { Send(a, b, "OnTriggerEnter2D"); Send(b, a, "OnTriggerEnter2D"); }
+                if (!before.Contains((a, b))) { Send(a, b, "OnTriggerEnter2D"); Send(b, a, "OnTriggerEnter2D"); }
             foreach ((Collider2D a, Collider2D b) in contacts)
-                if (!now.Contains((a, b))) { Send(a, b, "OnTriggerExit2D"); Send(b, a, "OnTriggerExit2D"); }
+                if (!found.Contains((a, b))) { Send(a, b, "OnTriggerExit2D"); Send(b, a, "OnTriggerExit2D"); }
             contacts.Clear();
-            contacts.UnionWith(now);
+            contacts.AddRange(now);
         }
 
         static readonly Dictionary<Type, bool> listeners = new Dictionary<Type, bool>();
