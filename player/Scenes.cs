@@ -66,6 +66,16 @@ public static class Scenes
         return go.AddComponent<AudioSource>();
     }
 
+    static ObjectPooling Pool(string name, Transform parent, Transform level, ObjectPooling.objectpool kind, Vector2 spawnTimes, int count)
+    {
+        ObjectPooling pool = Obj(name, parent, SpawnX, 0f).AddComponent<ObjectPooling>();
+        pool.ObjectPool = kind;
+        pool.ParentTrasform = level;
+        pool.spawntimerange = spawnTimes;
+        pool.spawnedobjects = new GameObject[count];
+        return pool;
+    }
+
     /// <summary>A pooled item: PoolObject, a trigger to meet the reset zone, and a MoveForward that its pool enables.</summary>
     static GameObject Pooled(string name, Transform parent, string tag, float y, float width, float height)
     {
@@ -251,33 +261,21 @@ public static class Scenes
 
         // Spawners.
         GameObject spawner = Obj("SpawnerManager");
-        GameObject bgPool = Obj("BGElements_ObjectPool", spawner.transform, SpawnX, 0f);
-        ObjectPooling bg = bgPool.AddComponent<ObjectPooling>();
-        bg.ObjectPool = ObjectPooling.objectpool.background;
-        bg.ParentTrasform = level.transform;
-        bg.spawntimerange = new Vector2(2f, 6f);
-        bg.spawnedobjects = new GameObject[3];
+        ObjectPooling bg = Pool("BGElements_ObjectPool", spawner.transform, level.transform, ObjectPooling.objectpool.background, new Vector2(2f, 6f), 3);
+        GameObject bgPool = bg.gameObject;
         for (int i = 0; i < 3; i++) bg.spawnedobjects[i] = Pooled("Building" + (i + 1), bgPool.transform, "Environment", 3f, 4f, 4f);
 
-        GameObject coinPool = Obj("Collectables_ObjectPool", spawner.transform, SpawnX, 0f);
-        ObjectPooling coins = coinPool.AddComponent<ObjectPooling>();
-        coins.ObjectPool = ObjectPooling.objectpool.collectables;
-        coins.ParentTrasform = level.transform;
-        coins.spawntimerange = new Vector2(3f, 5f);
-        coins.spawnedobjects = new GameObject[4];
+        ObjectPooling coins = Pool("Collectables_ObjectPool", spawner.transform, level.transform, ObjectPooling.objectpool.collectables, new Vector2(3f, 5f), 4);
+        GameObject coinPool = coins.gameObject;
         for (int i = 0; i < 4; i++)
         {
             coins.spawnedobjects[i] = Pooled("CoinRow" + (i + 1), coinPool.transform, "Collectables", 0f, 6f, 1f);
             Coins(coins.spawnedobjects[i].transform, 5, i % 2 == 0 ? -2f : 0.5f);
         }
 
-        GameObject specialPool = Obj("SpecialPowerUps_ObjectPool", spawner.transform, SpawnX, 0f);
-        ObjectPooling special = specialPool.AddComponent<ObjectPooling>();
-        special.ObjectPool = ObjectPooling.objectpool.specialpowerups;
-        special.ParentTrasform = level.transform;
-        special.spawntimerange = new Vector2(25f, 30f);
+        ObjectPooling special = Pool("SpecialPowerUps_ObjectPool", spawner.transform, level.transform, ObjectPooling.objectpool.specialpowerups, new Vector2(25f, 30f), 4);
+        GameObject specialPool = special.gameObject;
         string[] specials = { "Skateboard", "Shield", "Jetpack", "Specs" };
-        special.spawnedobjects = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
             special.spawnedobjects[i] = Pooled(specials[i] + "PowerUp", specialPool.transform, "SpecialPowerUps", 0f, 1f, 1f);
