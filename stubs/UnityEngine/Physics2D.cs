@@ -45,10 +45,9 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
         internal bool resting;
 
-        public void AddForce(Vector2 force) { velocity = velocity + force / mass * Time.deltaTime; }
+        public void AddForce(Vector2 force) { velocity = velocity + force * Time.deltaTime; }
 
         /// <summary>True while the body rests on a solid collider.</summary>
         public bool IsTouchingLayers() { return resting; }

@@ -14,7 +14,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public float deltaTime;
         public TouchPhase phase;
