@@ -146,14 +146,20 @@ namespace UnityEngine
             if (!b.started) pendingStarts.Add(b);
         }
 
+        static void Disable(MonoBehaviour b)
+        {
+            b.onEnableCalled = false;
+            Call(b, "OnDisable");
+        }
+
         static void Deactivate(GameObject go, bool root)
         {
             if (!root && !go.active) return;
             foreach (Component c in go.components.ToArray())
             {
                 if (!(c is MonoBehaviour b)) continue;
-                coroutines.RemoveAll(co => { if (co.owner == b) co.done = true; return co.owner == b; });
-                if (b.onEnableCalled) { b.onEnableCalled = false; Call(b, "OnDisable"); }
+                StopCoroutines(b);
+                if (b.onEnableCalled) Disable(b);
             }
             foreach (Transform child in go.transform.children.ToArray()) Deactivate(child.gameObject, false);
         }
@@ -162,7 +168,7 @@ namespace UnityEngine
         {
             if (building || !b.awoken || !b.gameObject.activeInHierarchy) return;
             if (b.enabled && !b.onEnableCalled) Enable(b);
-            else if (!b.enabled && b.onEnableCalled) { b.onEnableCalled = false; Call(b, "OnDisable"); }
+            else if (!b.enabled && b.onEnableCalled) Disable(b);
         }
 
         static void RunPendingStarts()
@@ -189,7 +195,7 @@ namespace UnityEngine
             }
             else if (o is Component c)
             {
-                if (c is MonoBehaviour b) { StopAll(b); if (b.onEnableCalled) Call(b, "OnDisable"); if (b.awoken) Call(b, "OnDestroy"); }
+                if (c is MonoBehaviour b) { StopAll(b); if (b.onEnableCalled) Disable(b); if (b.awoken) Call(b, "OnDestroy"); }
                 c.gameObject.components.Remove(c);
                 Unregister(c);
             }
@@ -205,9 +211,14 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
-        static void StopAll(MonoBehaviour b)
+        static void StopCoroutines(MonoBehaviour b)
         {
             coroutines.RemoveAll(co => { if (co.owner == b) co.done = true; return co.owner == b; });
+        }
+
+        static void StopAll(MonoBehaviour b)
+        {
+            StopCoroutines(b);
             invokes.RemoveAll(i => i.owner == b);
         }
 
