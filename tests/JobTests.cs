@@ -363,6 +363,8 @@ public class JobTests
         Commands.Tap("GoogleLoginManager", "GoogleSignOut", null);
         Assert.False(Social.localUser.authenticated);
         Assert.Equal("", Run.Output(() => Commands.Tap("LeaderboardButton", "DisplayLeaderboardOnlyUI", null)));
+        Run.Load("MainMenu");
+        Assert.False(Social.localUser.authenticated);
     }
 
     [Fact]
@@ -411,6 +413,7 @@ public class JobTests
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
+        int requests = 0;
         using (HttpListener server = new HttpListener())
         {
             server.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -422,6 +425,7 @@ public class JobTests
                     while (server.IsListening)
                     {
                         HttpListenerContext context = server.GetContext();
+                        Interlocked.Increment(ref requests);
                         context.Response.OutputStream.Write(png, 0, png.Length);
                         context.Response.Close();
                     }
@@ -437,6 +441,9 @@ public class JobTests
             Run.Wait(0.1f);
             Sprite shown = Run.Find<SpriteRenderer>("Billboard").sprite;
             Assert.Equal(1, shown.texture.width);
+            int made = requests;
+            Run.Load("MainMenu");
+            Assert.Equal(made, requests);
             server.Stop();
         }
     }

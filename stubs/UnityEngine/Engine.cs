@@ -178,8 +178,17 @@ namespace UnityEngine
                 MonoBehaviour[] batch = pendingStarts.ToArray();
                 pendingStarts.Clear();
                 foreach (MonoBehaviour b in batch)
-                    if (!b.started && IsLive(b)) { b.started = true; Call(b, "Start"); }
+                    if (!b.started && IsLive(b) && !Doomed(b)) { b.started = true; Call(b, "Start"); }
             }
+        }
+
+        /// <summary>True when the behaviour, its object or a parent waits in the destroy queue: it gets no Start.</summary>
+        static bool Doomed(MonoBehaviour b)
+        {
+            if (destroyQueue.Contains(b)) return true;
+            for (Transform t = b.transform; t != null; t = t.parent)
+                if (destroyQueue.Contains(t.gameObject)) return true;
+            return false;
         }
 
         // ---------------------------------------------------------------- destroy and clone
