@@ -344,7 +344,7 @@ public static class Scenes
             foreach (Animator coin in row.GetComponentsInChildren<Animator>())
             {
                 coin.gameObject.AddComponent<destroycoin>();
-                coin.SetEvents("CoinCollected01", "DestroyCoin");
+                coin.SetEvents("CoinCollected01", 0f, "DestroyCoin");
             }
             random.Obstacles[i] = new Spawn { spawnObject = row };
         }
@@ -437,9 +437,12 @@ public static class Scenes
         sprite.AddComponent<SpriteRenderer>();
         Animator animator = Anim(sprite, "chintu_run");
         foreach (string low in new[] { "chintu_sliding", "Chintu_Scooterslide", "chintu_Roll" })
-            animator.SetEvents(low, "SwitchToCircleColldier");
+        {
+            animator.SetEvents(low, 0f, "SwitchToCircleColldier");
+            animator.SetEvents(low, 0.75f, "EnableRunning");
+        }
         foreach (string run in new[] { "chintu_run", "chintu_run_powerup", "chintu_run_skateboard", "Chintu_Rollingshoes", "Chintu_Scooter" })
-            animator.SetEvents(run, "SwitchToCapsuleColldier");
+            animator.SetEvents(run, 0f, "SwitchToCapsuleColldier");
         GameObject dust = Obj("Dust", sprite.transform);
         dust.AddComponent<ParticleSystem>().Play();
         sprite.AddComponent<SwitchColliders>().DustParticle = dust;

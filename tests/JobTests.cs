@@ -51,6 +51,9 @@ public class JobTests
         Assert.Equal("chintu_sliding", Run.Pose);
         Assert.Equal("sfx8", Run.Sound);
         Assert.Equal(1.06f, hitbox.size.y);
+        Assert.True(Run.Until(() => Run.Pose == "chintu_run", 1f));
+        Assert.Equal(PlayerState.RUNNING, Jumper.State);
+        Assert.Equal(2.74f, hitbox.size.y);
 
         Commands.Tap("JumpButton", "JumpNow", null);
         Run.Wait(0.1f);
@@ -60,6 +63,8 @@ public class JobTests
         Assert.Equal("chintu_Roll", Run.Pose);
         Assert.Equal("sfx12", Run.Sound);
         Assert.True(Run.Until(() => PlayableCharacter.pcinstance.IsTouchingGround, 1f));
+        Assert.True(Run.Until(() => Run.Pose == "chintu_run", 1f));
+        Assert.Equal(2.74f, hitbox.size.y);
     }
 
     [Fact]

@@ -15,6 +15,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Collider2D> colliders = new List<Collider2D>();
         internal static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
+        static readonly List<Animator> animators = new List<Animator>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -54,6 +55,8 @@ namespace UnityEngine
             RunCoroutines(false);
             RunInvokes();
             Physics2D.Step(Time.deltaTime);
+            foreach (Animator a in animators.ToArray())
+                if (!a.destroyed && a.enabled && a.gameObject.activeInHierarchy) a.Advance(Time.deltaTime);
             Broadcast("LateUpdate");
             RunCoroutines(true);
             foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
@@ -83,6 +86,7 @@ namespace UnityEngine
             if (c is MonoBehaviour b) behaviours.Add(b);
             if (c is Collider2D col) colliders.Add(col);
             if (c is Rigidbody2D body) bodies.Add(body);
+            if (c is Animator animator) animators.Add(animator);
         }
 
         // ---------------------------------------------------------------- messages
@@ -237,6 +241,7 @@ namespace UnityEngine
             if (c is MonoBehaviour b) behaviours.Remove(b);
             if (c is Collider2D col) colliders.Remove(col);
             if (c is Rigidbody2D body) bodies.Remove(body);
+            if (c is Animator animator) animators.Remove(animator);
         }
 
         /// <summary>Copies a hierarchy with its components and field values; references inside it point to the copy.</summary>

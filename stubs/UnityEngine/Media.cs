@@ -15,12 +15,17 @@ namespace UnityEngine
     /// <summary>Holds the current state; a state's animation events are sent to the object's behaviours when it starts.</summary>
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, string[]> events = new Dictionary<string, string[]>();
+        readonly Dictionary<string, List<KeyValuePair<float, string>>> events = new Dictionary<string, List<KeyValuePair<float, string>>>();
+        float clipTime;
         public float speed = 1f;
         public string state { get; private set; } = "";
 
-        /// <summary>Sets the methods a state's clip calls when it starts (host side, where a clip would).</summary>
-        public void SetEvents(string stateName, params string[] methods) { events[stateName] = methods; }
+        /// <summary>Sets methods that a state's clip calls at a time into it, 0 when it starts (host side, where a clip would).</summary>
+        public void SetEvents(string stateName, float time, params string[] methods)
+        {
+            if (!events.TryGetValue(stateName, out List<KeyValuePair<float, string>> list)) events[stateName] = list = new List<KeyValuePair<float, string>>();
+            foreach (string method in methods) list.Add(new KeyValuePair<float, string>(time, method));
+        }
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
 
@@ -28,8 +33,25 @@ namespace UnityEngine
         {
             bool restart = state != stateName || !float.IsNegativeInfinity(normalizedTime);
             state = stateName;
-            if (restart && gameObject.activeInHierarchy && events.TryGetValue(stateName, out string[] methods))
-                foreach (string method in methods) gameObject.SendMessage(method);
+            if (!restart) return;
+            clipTime = 0f;
+            if (gameObject.activeInHierarchy) SendEvents(-1f);
+        }
+
+        /// <summary>Runs the clip's time on by a frame (the engine calls it) and sends the events it passes.</summary>
+        internal void Advance(float deltaTime)
+        {
+            float from = clipTime;
+            clipTime += deltaTime * speed;
+            if (clipTime > from) SendEvents(from);
+        }
+
+        void SendEvents(float from)
+        {
+            string playing = state;
+            if (!events.TryGetValue(playing, out List<KeyValuePair<float, string>> list)) return;
+            foreach (KeyValuePair<float, string> e in list)
+                if (e.Key > from && e.Key <= clipTime && state == playing) gameObject.SendMessage(e.Value);
         }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
