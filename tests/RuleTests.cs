@@ -44,6 +44,9 @@ public class RuleTests
         SelectCharacter.i = -2;
         Commands.Tap("ConfirmButton", "Select", null);
         Assert.Equal(2, PlayerPrefs.GetInt("Character"));
+        Run.Load("character");
+        Assert.NotNull(GameObject.Find("Red"));
+        Assert.Null(GameObject.Find("Orange"));
     }
 
     [Fact]

@@ -29,7 +29,7 @@ namespace MoreMountains.InfiniteRunnerEngine
             {
                 gameobject.SetActive(false);
             }
-            characters[i].SetActive(true);
+            characters[Mathf.Abs(i)].SetActive(true);
         }
         public void Select()
         {
@@ -41,7 +41,7 @@ namespace MoreMountains.InfiniteRunnerEngine
                         gameobject.SetActive(false);
 
                     }
-                    characters[i].SetActive(true);
+                    characters[Mathf.Abs(i)].SetActive(true);
                     break;
 
                 case select.Next:
