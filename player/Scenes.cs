@@ -203,6 +203,7 @@ public static class Scenes
         AudioClip[] clips = new AudioClip[16];
         for (int i = 0; i < clips.Length; i++) clips[i] = new AudioClip("sfx" + i);
         otherSounds.AddComponent<PlaySoundEffects>().SoundEffects = clips;
+        otherSounds.AddComponent<CheckAudioStatus>();
         GameObject bgMusic = Obj("BGMusic");
         Audio(bgMusic).volume = 0.5f;
         bgMusic.AddComponent<bgmusic>();
@@ -279,7 +280,7 @@ public static class Scenes
         for (int i = 0; i < 4; i++)
         {
             special.spawnedobjects[i] = Pooled(specials[i] + "PowerUp", specialPool.transform, "SpecialPowerUps", 0f, 1f, 1f);
-            GameObject pickup = Obj(specials[i], special.spawnedobjects[i].transform, 0f, -2f, specials[i]);
+            GameObject pickup = Obj(specials[i], Obj("PowerUpSlot", special.spawnedobjects[i].transform, 0f, -2f).transform, 0f, 0f, specials[i]);
             Anim(pickup, "PowerUpIdle");
             Box(pickup, 0.8f, 0.8f);
             Obj("Trail", pickup.transform).AddComponent<TrailRenderer>();
@@ -302,7 +303,7 @@ public static class Scenes
         {
             GameObject group = Pooled(kind + "Row", powerUpPool.transform, "PowerUpCollectables", 0f, 6f, 1f);
             Coins(group.transform, 3, -2f);
-            GameObject pickup = Obj(kind, group.transform, 4f, -2f, kind);
+            GameObject pickup = Obj(kind, Obj("PowerUpSlot", group.transform, 4f, -2f).transform, 0f, 0f, kind);
             Anim(pickup, "PowerUpIdle");
             Box(pickup, 0.8f, 0.8f);
             powerUps.powerupcollectablelist.Add(group);
@@ -411,7 +412,7 @@ public static class Scenes
         LevelManager levelManager = levelManagerObject.AddComponent<LevelManager>();
         levelManager.PlayableCharacters = characters;
         levelManager.InitialSpeed = 10f;
-        levelManager.SpeedAcceleration = 0.5f;
+        levelManager.SpeedAcceleration = 0.25f;
         levelManagerObject.AddComponent<LevelSelector>();
         Obj("GameLogicController").AddComponent<GameLogicController>();
 

@@ -127,7 +127,8 @@ public class JobTests
         Assert.Equal(20f, row.transform.position.x);
 
         EnemyPooling enemies = Run.Find<EnemyPooling>("Enemy_ObjectPool");
-        Assert.True(Run.Until(() => enemies.EasyEnemyPool.Concat(enemies.MedEnemyPool).Any(e => e.GetComponent<MoveForward>().enabled), 40f));
+        Assert.True(Run.Until(() => enemies.EasyEnemyPool.Any(e => e.GetComponent<MoveForward>().enabled), 40f));
+        Assert.DoesNotContain(enemies.MedEnemyPool.Concat(enemies.HardEnemyPool), e => e.GetComponent<MoveForward>().enabled);
         Assert.Contains(GameObject.FindGameObjectsWithTag("Pit").Concat(GameObject.FindGameObjectsWithTag("RoadBlocker")).Select(o => o.name), n => n.EndsWith("(Clone)"));
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<PoolObject>(), p => p.name.StartsWith("CoinArc"));
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<PoolObject>(), p => p.name.StartsWith("Building") && p.GetComponent<MoveForward>().enabled);
@@ -300,6 +301,10 @@ public class JobTests
         Assert.Equal(0, PlayerPrefs.GetInt("HighQuality"));
         Assert.NotNull(GameObject.Find("LowQualityOn"));
         Assert.Equal(1, QualitySettings.masterTextureLimit);
+
+        Commands.Tap("Settings", "MusicOff", null);
+        Run.Load("Game");
+        Assert.Equal(0f, Run.Find<AudioSource>("OtherSounds").volume);
     }
 
     [Fact]

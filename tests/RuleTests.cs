@@ -257,4 +257,22 @@ public class RuleTests
         Assert.Equal(1, PlayerPrefs.GetInt("TotalCoin2"));
         Assert.Equal(9, PlayerPrefs.GetInt("TotalCoin10"));
     }
+
+    [Fact]
+    public void PickupsComeBackToTheirPlaceInTheirRows()
+    {
+        Run.Game(("poweruppurchased2", 1));
+        Run.Shielded = true;
+        Transform[] pickups = { GameObject.Find("Skateboard").transform, GameObject.Find("Multiplier").transform };
+        Transform[] rows = pickups.Select(p => p.parent.parent).ToArray();
+        Transform[] pools = rows.Select(r => r.parent).ToArray();
+        Vector3[] places = pickups.Select((p, i) => p.position - rows[i].position).ToArray();
+        Run.Find<PowerUpPooling>("PowerUpCollectables_ObjectPool").powerupcollectablelist.RemoveAll(r => r != rows[1].gameObject);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(Run.Until(() => rows[i].parent != pools[i], 60f));
+            Assert.True(Run.Until(() => rows[i].parent == pools[i], 10f));
+            Assert.Equal(places[i], pickups[i].position - rows[i].position);
+        }
+    }
 }
