@@ -12,7 +12,7 @@ namespace UnityEngine
         public bool IsName(string name) { return state == name; }
     }
 
-    /// <summary>Holds the current state; a state's animation events are sent to the object's behaviours when it starts.</summary>
+    /// <summary>Holds the current state and its clip time; a state's animation events are sent to the object's behaviours when the clip reaches them.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, List<KeyValuePair<float, string>>> events = new Dictionary<string, List<KeyValuePair<float, string>>>();
