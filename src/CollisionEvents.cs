@@ -83,8 +83,8 @@ public class CollisionEvents : MonoBehaviour
                     break;
                 case "Magnet":
                     other.gameObject.GetComponent<Animator>().Play("MagnetCollect");
-                    // "poweruptime" + 1 builds the key "poweruptime1". Only stored values of 4, 8
-                    // or 12 give 10, 14 or 18, the durations getpoweruppanelSpeed maps.
+                    // "poweruptime" + 1 builds the key "poweruptime1". Stored values of 0, 4, 8 or
+                    // 12 give 6, 10, 14 or 18, the durations getpoweruppanelSpeed maps.
                     poweruptimer = initialpoweruptime + PlayerPrefs.GetFloat("poweruptime" + 1);
                     GameLogicController.instance.CollectMagnet(poweruptimer);
                     break;
@@ -259,6 +259,10 @@ public class CollisionEvents : MonoBehaviour
         float s = 0;
 
         switch ((int)value) {
+            case 6:
+                s = 4f;
+                break;
+
             case 10:
                 s = 2.4f;
                 break;

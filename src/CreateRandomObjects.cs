@@ -57,21 +57,19 @@ public class CreateRandomObjects : MonoBehaviour
 
         SpawnedObstacle = Instantiate(Obstacles[i].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
 
-        // When the same prefab as last time is picked, it is hidden and a neighbouring entry may
-        // be spawned instead.
+        // When the same prefab as last time is picked, it is destroyed and a neighbouring entry is
+        // spawned instead.
         if (SpawnedObstacle.gameObject.name == spawnedobjectname) {
 
-            SpawnedObstacle.SetActive(false);
+            Destroy(SpawnedObstacle);
 
             if (i == 0)
             {
                 SpawnedObstacle = Instantiate(Obstacles[1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
             }
-          
-            
-            if (i == Obstacles.Length)
+            else
             {
-                SpawnedObstacle = Instantiate(Obstacles[Obstacles.Length-1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
+                SpawnedObstacle = Instantiate(Obstacles[i - 1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
             }
         }
 

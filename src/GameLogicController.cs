@@ -302,7 +302,7 @@ public class GameLogicController : MonoBehaviour {
         }
         playsoundeffects.PlaySFX(13, false);
         // The looping power-up sound starts 0.2 s after the pickup sound 13. StopPowerSFX cancels
-        // it if the power ends first.
+        // or stops it when the power ends.
         Invoke("PlayMainPowerUpSound", 0.2f);
     
     }
@@ -586,7 +586,12 @@ public class GameLogicController : MonoBehaviour {
     {
         CancelInvoke("PlayPowerUpSound");
         CancelInvoke("PlayMainPowerUpSound");
-        
+        // A looping power-up sound that has already started is stopped too.
+        AudioSource powersound = playsoundeffects.GetComponent<AudioSource>();
+        if (powersound.loop)
+        {
+            powersound.Stop();
+        }
     }
 
 

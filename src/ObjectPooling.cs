@@ -364,8 +364,10 @@ public class ObjectPooling : MonoBehaviour {
 			}
 		} else if (specialpoweruplist.Count == 1) {
 			r = 0;
-		}			
-		// An empty list makes this index throw.
+		} else {
+			// Nothing purchased: nothing to spawn.
+			yield break;
+		}
 		spawnedobjectname = specialpoweruplist [r].gameObject.name;
 		specialpoweruplist [r].GetComponent<PoolObject> ().ManualEnable (); 
 		specialpoweruplist [r].transform.SetParent (ParentTrasform);
@@ -388,7 +390,7 @@ public class ObjectPooling : MonoBehaviour {
 
 	public void AddSkateboardPowerupInList(){
 		//List of Purchased Power-Ups
-		if (PlayerPrefs.HasKey ("poweruppurchased2") && PlayerPrefs.GetInt ("poweruppurchased2") == 1)
+		if (PlayerPrefs.HasKey ("poweruppurchased2") && PlayerPrefs.GetInt ("poweruppurchased2") == 1 && !specialpoweruplist.Contains (spawnedobjects [0]))
 			specialpoweruplist.Add (spawnedobjects [0]);
 		// Starting the loop here can run alongside one started in Start when the pool is
 		// re-enabled.

@@ -74,12 +74,12 @@ public class ObstacleCreator : MonoBehaviour
 		// Instantiate names clones with a suffix, so the name check compares against the previous
 		// clone's name.
 		if (SpawnedObstacle.gameObject.name == spawnedobjectname) {
-			SpawnedObstacle.SetActive (false);
+			Destroy (SpawnedObstacle);
 			if (r == 0) {
 				SpawnedObstacle = (GameObject)Instantiate (Obstacles [1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
 			}
-			if (r == Obstacles.Length) {
-				SpawnedObstacle = (GameObject)Instantiate (Obstacles [Obstacles.Length-1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
+			else {
+				SpawnedObstacle = (GameObject)Instantiate (Obstacles [r - 1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
 			}
 
 		}

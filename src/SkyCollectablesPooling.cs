@@ -175,6 +175,8 @@ public class SkyCollectablesPooling : MonoBehaviour
                 coroutine = null;
             }
         }
+        // Cleared when the tutorial was skipped too, so the next call can start it again.
+        coroutine = null;
     }
 
     public void AddSkyCollectableBackToList(GameObject skycoin)

@@ -311,7 +311,7 @@ public class SwitchColliders : MonoBehaviour
         {
             // This does not set FLYING; the state is expected to be set already, so only the pose
             // and dust change here.
-            if (Jumper.State != PlayerState.FLYING)
+            if (Jumper.State == PlayerState.FLYING)
             {
                 UpdateAnimator();
                 if (DustParticle.activeSelf)

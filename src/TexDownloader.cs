@@ -92,7 +92,7 @@ public class TexDownloader : MonoBehaviour
             yield return null;
         }
 
-        if (!netStatus)
+        if (!netStatus || www.error != null)
         {
             print("Can't download texture. Internet is not working.");
             yield break;

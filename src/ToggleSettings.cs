@@ -187,7 +187,7 @@ public class ToggleSettings : MonoBehaviour {
         QualitySettings.vSyncCount = 0;
             Application.targetFrameRate = 60;
         // A limit of 2 uses quarter-size textures, so a 2048 texture renders at 512.
-        if (Screen.currentResolution.width < 1080) {
+        if (Screen.currentResolution.height < 1080) {
             QualitySettings.masterTextureLimit = 2;
         }
         else {

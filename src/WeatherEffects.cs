@@ -34,7 +34,8 @@ public class WeatherEffects : MonoBehaviour
     IEnumerator weatherinitialization(int delay) {
 		yield return new WaitForSeconds(delay);
 		noiseValues = Random.Range( 0,weathertype.Length );
-		StartCoroutine(startweather());
+		coroutine = startweather();
+		StartCoroutine(coroutine);
 	}
 
 	IEnumerator startweather(){
@@ -52,6 +53,8 @@ public class WeatherEffects : MonoBehaviour
             StopCoroutine(coroutine);
             coroutine = null;
         }
+        // An effect left showing by the stopped cycle is hidden.
+        weathertype[noiseValues].SetActive(false);
 
 	}
 }

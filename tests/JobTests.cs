@@ -131,6 +131,9 @@ public class JobTests
         Assert.DoesNotContain(enemies.MedEnemyPool.Concat(enemies.HardEnemyPool), e => e.GetComponent<MoveForward>().enabled);
         Assert.Contains(GameObject.FindGameObjectsWithTag("Pit").Concat(GameObject.FindGameObjectsWithTag("RoadBlocker")).Select(o => o.name), n => n.EndsWith("(Clone)"));
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<PoolObject>(), p => p.name.StartsWith("CoinArc"));
+        // A drawn repeat is destroyed, not left hidden on the level.
+        Transform level = GameObject.Find("Level").transform;
+        Assert.DoesNotContain(Enumerable.Range(0, level.childCount).Select(level.GetChild), c => !c.gameObject.activeSelf);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<PoolObject>(), p => p.name.StartsWith("Building") && p.GetComponent<MoveForward>().enabled);
         foreach (CreateRoad road in UnityEngine.Object.FindObjectsOfType<CreateRoad>()) Assert.InRange(road.transform.position.x, -40f, 40f);
     }
@@ -224,6 +227,14 @@ public class JobTests
         // The run's end adds this run's coins to what the purchase left, not to the bag's 1500.
         LevelManager.Instance.KillCharacter(PlayableCharacter.pcinstance);
         Assert.Equal(GameLogicController.Coin, PlayerPrefs.GetInt("finaltotalcoins"));
+
+        // A board bought before the bag is listed once, so the next special draw ends (it looped
+        // on the same name for ever).
+        Run.Game(("PowerUpgradeInstruction", 0), ("poweruppurchased2", 1), ("powerupstep2", 1));
+        Run.Shielded = true;
+        Assert.True(Run.Until(() => GameManager.Instance.Status == GameManager.GameStatus.Tutorial, 120f));
+        Commands.Tap("UpgradePowerUps", "UpgradePower", "3");
+        Assert.True(System.Threading.Tasks.Task.Run(() => Run.Wait(35f)).Wait(TimeSpan.FromSeconds(30)));
     }
 
     [Fact]
@@ -474,7 +485,14 @@ public class JobTests
         Run.Wait(0.2f);
         Assert.True(camera.position.y > low + 0.3f);
 
-        Assert.True(Run.Until(() => GameObject.Find("Rain") != null || GameObject.Find("Snow") != null, 30f));
+        Func<bool> showing = () => GameObject.Find("Rain") != null || GameObject.Find("Snow") != null;
+        Assert.True(Run.Until(showing, 30f));
+        // Switched off while an effect shows, the weather hides it, and switched on it starts again.
+        WeatherEffects weather = Run.Find<WeatherEffects>("Weather");
+        weather.enabled = false;
+        weather.enabled = true;
+        Assert.False(showing());
+        Assert.True(Run.Until(showing, 30f));
         Assert.True(Run.Until(() => UnityEngine.Object.FindObjectsOfType<PoolObject>().Any(p => p.name.StartsWith("CoinArc") && p.GetComponentsInChildren<destroycoin>().Length < 4), 30f));
     }
 }

@@ -31,17 +31,17 @@ public class RuleTests
     {
         SelectCharacter.i = 0;
         Run.Start("character");
-        foreach (string shown in new[] { "Green", "Red", "Orange" })
-        {
-            Commands.Tap("PreviousButton", "Select", null);
-            Assert.NotNull(GameObject.Find(shown));
-        }
         foreach (string shown in new[] { "Green", "Red", "Orange", "Green" })
         {
             Commands.Tap("NextButton", "Select", null);
             Assert.NotNull(GameObject.Find(shown));
         }
-        SelectCharacter.i = -2;
+        // Previous steps back, and from the first character to the last.
+        foreach (string shown in new[] { "Orange", "Red" })
+        {
+            Commands.Tap("PreviousButton", "Select", null);
+            Assert.NotNull(GameObject.Find(shown));
+        }
         Commands.Tap("ConfirmButton", "Select", null);
         Assert.Equal(2, PlayerPrefs.GetInt("Character"));
         Run.Load("character");
@@ -70,10 +70,6 @@ public class RuleTests
         Screen.SetResolution(1280, 720, true);
         Run.Load("MainMenu");
         Assert.Equal(0, PlayerPrefs.GetInt("HighQuality"));
-        Assert.Equal(1, QualitySettings.masterTextureLimit);
-
-        Screen.SetResolution(800, 480, true);
-        Run.Load("MainMenu");
         Assert.Equal(2, QualitySettings.masterTextureLimit);
 
         Commands.Tap("Settings", "AutoToManualQualityShift", null);
@@ -91,13 +87,19 @@ public class RuleTests
         Run.Game(("powerupstep2", 1));
         Run.Shielded = true;
         Animator panel = Run.Find<Animator>("PowerUpPanel");
-        foreach ((float upgrade, float speed) in new[] { (0f, 0f), (4f, 2.4f), (8f, 1.71f), (12f, 1.33f) })
+        foreach ((float upgrade, float speed) in new[] { (0f, 4f), (4f, 2.4f), (8f, 1.71f), (12f, 1.33f) })
         {
             PlayerPrefs.SetFloat("poweruptime2", upgrade);
             Run.Touch(Tagged("Skateboard"));
             Assert.Equal(speed, panel.speed);
             Assert.Equal("SkateboardTimer", panel.state);
         }
+        // A board taken again near the end restarts its looping sound, which stops with the power.
+        Run.Wait(5.5f);
+        Run.Touch(Tagged("Skateboard"));
+        Assert.True(Run.Until(() => GameLogicController.instance.activepowerup == GameLogicController.ActivePowerUp.None, 1f));
+        AudioSource sound = Run.Find<AudioSource>("OtherSounds");
+        Assert.False(sound.isPlaying && sound.loop);
     }
 
     [Fact]

@@ -26,6 +26,7 @@ namespace MoreMountains.InfiniteRunnerEngine
         protected float _savedTimeScale;
         protected float _pointsPerSecond;
 		protected GameStatus _statusBeforePause;
+        protected IEnumerator _scoreCoroutine;
 
 		protected static GameManager instance;
 		public static GameManager Instance
@@ -68,13 +69,12 @@ namespace MoreMountains.InfiniteRunnerEngine
         {
             if(status)
             {
-                StartCoroutine(IncrementScore());
+                _scoreCoroutine = IncrementScore();
+                StartCoroutine(_scoreCoroutine);
             }
             else
             {
-                // StopCoroutine is handed a new enumerator here, not the one StartCoroutine
-                // received in Start.
-                StopCoroutine(IncrementScore());
+                StopCoroutine(_scoreCoroutine);
             }
         }
 
@@ -230,7 +230,10 @@ namespace MoreMountains.InfiniteRunnerEngine
 
             GameObject PowerUpPanel = GameObject.Find("PowerUpPanel");
             // Find returns only active objects, so this is null if the panel is already hidden.
-            PowerUpPanel.SetActive (false);
+            if (PowerUpPanel != null)
+            {
+                PowerUpPanel.SetActive (false);
+            }
 
             if (weather.activeSelf == true)
             {

@@ -57,9 +57,9 @@ namespace MoreMountains.InfiniteRunnerEngine
                     break;
 
                 case select.Previous:
-                    // From 0 this gives -1, which Abs shows as index 1. From -1 it gives -2, shown
-                    // as index 2.
-                    i--;
+                    // Adding 2 steps back by one in the cycle of three: from 0 this gives 2, the
+                    // last character.
+                    i += 2;
                     i %= 3;
                     foreach (GameObject gameobject in characters)
                     {
@@ -69,8 +69,8 @@ namespace MoreMountains.InfiniteRunnerEngine
                     break;
 
                 case select.Confirm:
-                    // Covers every value from -2 to 2 that the modulo can leave. Each negative
-                    // value saves the character whose Abs index is on screen.
+                    // Covers every value from -2 to 2. Each negative value saves the character
+                    // whose Abs index is on screen.
                     switch (i)
                     {
                         case 0:
