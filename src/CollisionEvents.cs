@@ -1,6 +1,5 @@
 using UnityEngine;
 using MoreMountains.InfiniteRunnerEngine;
-using System.Collections.Generic; // Need this to access dictionaries
 using System;
 
 /// <summary>
@@ -22,7 +21,6 @@ public class CollisionEvents : MonoBehaviour
     float poweruptimer = 0;
     SpriteRenderer[] otherpowerSpriteRend;
     SpriteRenderer[] mainpowerSpriteRend;
-    static Dictionary<string, int> rd;
 
     void Start ()
     {

@@ -48,9 +48,6 @@ public class GameLogicController : MonoBehaviour {
 
 
 
-    private static Dictionary<string, int> re;
-
-
     public static GameLogicController Instance
     {
         get {
