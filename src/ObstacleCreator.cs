@@ -70,16 +70,16 @@ public class ObstacleCreator : MonoBehaviour
 		yield return new WaitForSeconds (mycooltime);
 
 		int r = UnityEngine.Random.Range (0, Obstacles.Length);
-		SpawnedObstacle = (GameObject)Instantiate (Obstacles [r].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
+		SpawnedObstacle = Instantiate (Obstacles [r].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
 		// Instantiate names clones with a suffix, so the name check compares against the previous
 		// clone's name.
 		if (SpawnedObstacle.gameObject.name == spawnedobjectname) {
 			Destroy (SpawnedObstacle);
 			if (r == 0) {
-				SpawnedObstacle = (GameObject)Instantiate (Obstacles [1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
+				SpawnedObstacle = Instantiate (Obstacles [1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
 			}
 			else {
-				SpawnedObstacle = (GameObject)Instantiate (Obstacles [r - 1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
+				SpawnedObstacle = Instantiate (Obstacles [r - 1].spawnObject, transform.position, Quaternion.identity, ParentTrasform);
 			}
 
 		}
