@@ -40,9 +40,9 @@ public class EnemyPooling : MonoBehaviour {
      {
   
         // Difficulty is set by how far the current speed has moved from the starting speed.
-        float myspeedfactor = Mathf.Abs(MoreMountains.InfiniteRunnerEngine.LevelManager.Instance.CurrentSpeed - MoreMountains.InfiniteRunnerEngine.LevelManager.Instance.InitialSpeed);
+        float speeddifference = Mathf.Abs(MoreMountains.InfiniteRunnerEngine.LevelManager.Instance.CurrentSpeed - MoreMountains.InfiniteRunnerEngine.LevelManager.Instance.InitialSpeed);
 
-        if (myspeedfactor >= 0f && myspeedfactor <= 10f)
+        if (speeddifference >= 0f && speeddifference <= 10f)
             {
                  // Each pool needs at least two differently named entries, or the loop below never
                  // ends.
@@ -70,7 +70,7 @@ public class EnemyPooling : MonoBehaviour {
 
 
             }
-            else if (myspeedfactor > 10f && myspeedfactor <= 25f)
+            else if (speeddifference > 10f && speeddifference <= 25f)
             {
                 i = Random.Range(0, MedEnemyPool.Length);
             //Prevent spawn of duplicate object.
@@ -90,7 +90,7 @@ public class EnemyPooling : MonoBehaviour {
                 MedEnemyPool[i].transform.position = new Vector3(this.transform.position.x, MedEnemyPool[i].transform.position.y, 0f);
 
             }
-            else if (myspeedfactor > 25f) {
+            else if (speeddifference > 25f) {
                 i = Random.Range(0, HardEnemyPool.Length);
 
             //Prevent spawn of duplicate object.

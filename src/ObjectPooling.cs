@@ -300,8 +300,8 @@ public class ObjectPooling : MonoBehaviour {
 		// The flag is cleared first so one power-up coin replaces exactly one regular coin;
 		// PowerUpPooling sets it again after its own timer.
 		powerupcollectablecoinstatus = false;
-		GameObject powerupenemyobjectpool = GameObject.Find ("PowerUpCollectables_ObjectPool");
-		powerupenemyobjectpool.GetComponent<PowerUpPooling> ().PowerUpCollectablesTimer ();
+		GameObject powerupobjectpool = GameObject.Find ("PowerUpCollectables_ObjectPool");
+		powerupobjectpool.GetComponent<PowerUpPooling> ().PowerUpCollectablesTimer ();
 	}
 
 	public void CollectablePowerupcoinTimer(){

@@ -10,7 +10,7 @@ public class WeatherEffects : MonoBehaviour
 {
 	private int weatherdelay;
     public GameObject[] weathertype;
-	private int noiseValues;
+	private int weatherindex;
 	private int weatherlife;
 
 	private IEnumerator coroutine;
@@ -33,16 +33,16 @@ public class WeatherEffects : MonoBehaviour
     
     IEnumerator weatherinitialization(int delay) {
 		yield return new WaitForSeconds(delay);
-		noiseValues = Random.Range( 0,weathertype.Length );
+		weatherindex = Random.Range( 0,weathertype.Length );
 		coroutine = startweather();
 		StartCoroutine(coroutine);
 	}
 
 	IEnumerator startweather(){
-        weathertype[noiseValues].SetActive(true);
+        weathertype[weatherindex].SetActive(true);
 		weatherlife = Random.Range( 10,30 );
 		yield return new WaitForSeconds(weatherlife);
-        weathertype[noiseValues].SetActive(false);
+        weathertype[weatherindex].SetActive(false);
         coroutine = null;
         InitWeather();
     }
@@ -54,7 +54,7 @@ public class WeatherEffects : MonoBehaviour
             coroutine = null;
         }
         // An effect left showing by the stopped cycle is hidden.
-        weathertype[noiseValues].SetActive(false);
+        weathertype[weatherindex].SetActive(false);
 
 	}
 }
